@@ -193,15 +193,15 @@ public class GameManager : MonoBehaviour {
 			Application.LoadLevel(Application.loadedLevel);
 
 				}
-				// Next appears only below SelectLevel 4. At 4 the menu button moves up to y 380.
-				if(PlayerPrefs.GetInt("SelectLevel") < 4){
+				// Next appears only below SelectMission 4. At 4 the menu button moves up to y 380.
+				if(PlayerPrefs.GetInt("SelectMission") < 4){
 					if(GUI.Button(new Rect(410, 400, 199, 68), "", nextButton)){
 					Time.timeScale =1;
 					Load_NextLevel();
 
 					}
 				}
-				if(PlayerPrefs.GetInt("SelectLevel") == 4){
+				if(PlayerPrefs.GetInt("SelectMission") == 4){
 					if(GUI.Button(new Rect(410, 380, 199, 68), "", menuButton)){
 					GoogleMobileAdsDemoScript.chartboostAds = true;
 						Application.LoadLevel("mainmenu");
