@@ -33,10 +33,11 @@ public class MissionTests {
 	public void FireButtonKillsTheEnemyUnderTheAim() {
 		GameManager gm = GamePlay();
 		GameObject enemy = GameObject.FindGameObjectWithTag("Enemy");
+		Hit_Body body = enemy.GetComponent<Hit_Body>();
 		Shoot(gm, enemy);
 		Assert.Same(gm.btn_Textures[1], gm.btn_GUITexture.texture);
 		Assert.True(GameManager.emeniesStartAttack && GameManager.fireStopHeli);
-		Assert.True(enemy.GetComponent<Hit_Body>().killed);
+		Assert.True(body.killed);
 		Assert.True(Played("shot"));
 		Touch(gm.btn_GUITexture, TouchPhase.Ended);
 		Assert.Same(gm.btn_Textures[0], gm.btn_GUITexture.texture);

@@ -202,8 +202,8 @@ namespace UnityEngine {
 			obj.destroyed = true;
 			GameObject go = obj as GameObject;
 			Component c = obj as Component;
-			if (c != null) c.gameObject.components.Remove(c);
-			if (go == null) return;
+			if (!(c is null)) c.gameObject.components.Remove(c);
+			if (go is null) return;
 			foreach (Component part in go.components) part.destroyed = true;
 			foreach (Transform child in go.transform.children.ToArray()) Kill(child.gameObject);
 			go.transform.parent = null;

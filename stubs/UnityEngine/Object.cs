@@ -209,9 +209,9 @@ namespace UnityEngine {
 		public Transform parent {
 			get { return _parent; }
 			set {
-				if (_parent != null) _parent.children.Remove(this);
+				if (!(_parent is null)) _parent.children.Remove(this);
 				_parent = value;
-				if (value != null) value.children.Add(this);
+				if (!(value is null)) value.children.Add(this);
 			}
 		}
 		public Transform root { get { return _parent == null ? this : _parent.root; } }
