@@ -47,7 +47,7 @@ static class Lv {
 	public static GameObject Player(Vector3 at) {
 		GameObject player = Obj("Helicopter", at, "Player");
 		Obj("Main Camera", at, "MainCamera", player).Add<Camera>();
-		player.Add<AudioSource>();
+		player.Add<AudioSource>(a => a.clip = Clip("helicopter"));
 		player.Add<SphereCollider>(c => c.radius = 2);
 		return player;
 	}
