@@ -7,7 +7,7 @@ using UnityEngine;
 public class GunHanddle : MonoBehaviour {
 	public float FireRate = 0.5f;			//seconds between shots
 	public AudioClip shotSound;
-	public float[] zoomFieldOfViews = {30, 15};	//the scope's steps, in and further in
+	private float[] zoomFieldOfViews = {30, 15};	//the scope's steps, in and further in
 	private float nextFire;
 	private float normalFieldOfView = 60;
 	private int zoomStep;					//0 is the normal view

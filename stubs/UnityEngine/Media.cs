@@ -20,7 +20,7 @@ namespace UnityEngine {
 	}
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-	public enum KeyCode { None, Escape, Space, Return }
+	public enum KeyCode { None, Escape }
 
 	public struct Touch {
 		public TouchPhase phase;
@@ -47,9 +47,7 @@ namespace UnityEngine {
 		}
 	}
 
-	public class GUIStyle {
-		public string name = "";
-	}
+	public class GUIStyle {}
 
 	// GUI coordinates count from the top left, through GUI.matrix.
 	public static class GUI {
@@ -71,7 +69,6 @@ namespace UnityEngine {
 			Vector3 max = matrix.MultiplyPoint(new Vector3(position.x + position.width, position.y + position.height, 0));
 			return new Rect(min.x, min.y, max.x - min.x, max.y - min.y).Contains(new Vector3(Input.mousePosition.x, Screen.height - Input.mousePosition.y, 0));
 		}
-		public static void Label(Rect position, string text) { Label(position, text, null); }
 		public static void Label(Rect position, string text, GUIStyle style) { Record("Label", position, text, null, style); }
 		public static void DrawTexture(Rect position, Texture image) { Record("Texture", position, null, image, null); }
 	}
@@ -87,9 +84,8 @@ namespace UnityEngine {
 	}
 	public class Shader : Object {}
 	public class Material : Object {
-		public Shader shader;
 		readonly Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
-		public Material(Shader shader) { this.shader = shader; }
+		public Material(Shader shader) {}
 		public void SetTexture(string propertyName, Texture texture) { textures[propertyName] = texture; }
 		public Texture GetTexture(string propertyName) {
 			Texture t;

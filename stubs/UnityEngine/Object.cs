@@ -85,7 +85,6 @@ namespace UnityEngine {
 		internal readonly List<Component> components = new List<Component>();
 		public Transform transform { get; private set; }
 
-		public GameObject() : this("New Game Object") {}
 		public GameObject(string name) {
 			this.name = name;
 			transform = (Transform)Add(typeof(Transform));
