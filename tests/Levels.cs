@@ -109,6 +109,12 @@ static class Lv {
 		Host.Frame();
 	}
 
+	// Turns the camera on the enemy and puts a finger on the fire button.
+	public static void Shoot(GameManager gm, GameObject enemy) {
+		Camera.main.transform.LookAt(enemy.transform);
+		Touch(gm.btn_GUITexture, TouchPhase.Began);
+	}
+
 	// Presses the button that OnGUI drew with this style in the last frame.
 	public static void Press(GUIStyle style) {
 		GUI.Item item = Host.Drawn.Find(i => i.kind == "Button" && i.style == style);

@@ -8,11 +8,6 @@ public class MissionTests {
 	static GUI.Item Drawn(Texture image) { return Host.Drawn.Find(i => i.image == image); }
 	static GUI.Item Hud() { return Host.Drawn.Find(i => i.kind == "Label"); }
 
-	static void Shoot(GameManager gm, GameObject enemy) {
-		Camera.main.transform.LookAt(enemy.transform);
-		Touch(gm.btn_GUITexture, TouchPhase.Began);
-	}
-
 	[Fact]
 	public void MissionStartResetsStateAndHudShowsHealthAndEnemies() {
 		GameManager.health = 3; GameManager.level_Complete = GameManager.game_Over = GameManager.game_pause = true;

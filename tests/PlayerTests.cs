@@ -107,8 +107,7 @@ public class PlayerTests {
 			blast.Add<Explosive>(x => x.missileLaunch = Clip("launch"));
 		});
 		Assert.Empty(Host.Played);
-		Camera.main.transform.LookAt(GameObject.FindGameObjectWithTag("Enemy").transform);
-		Touch(gm.btn_GUITexture, TouchPhase.Began);
+		Shoot(gm, GameObject.FindGameObjectWithTag("Enemy"));
 		Assert.Equal(1, GameManager.score);
 		Assert.Empty(Host.Played);
 		GameManager.health = -1;

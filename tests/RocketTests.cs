@@ -59,8 +59,7 @@ public class RocketTests {
 	[Fact]
 	public void LauncherStopsOnceItsBodyIsKilledOrTheGameIsOver() {
 		GameManager gm = Level(false);
-		Camera.main.transform.LookAt(man.transform);
-		Touch(gm.btn_GUITexture, TouchPhase.Began);
+		Shoot(gm, man);
 		Assert.False(man);
 		Host.Run(4);
 		Assert.Equal(0, Count("Missile"));
