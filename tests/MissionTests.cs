@@ -134,7 +134,7 @@ public class MissionTests {
 
 	[Fact]
 	public void MissionCompletesAfterASecondAndNextUnlocksTheNextMission() {
-		GameManager gm = GamePlay(enemies: 1);
+		GameManager gm = GamePlay(3, 1);
 		Shoot(gm, GameObject.FindGameObjectWithTag("Enemy"));
 		Host.Run(0.9f);
 		Assert.False(GameManager.level_Complete);
@@ -144,11 +144,12 @@ public class MissionTests {
 		Assert.Contains("Ad: Chartboost interstitial shown", Log);
 		Assert.True(Shows(gm.nextButton));
 		Press(gm.nextButton);
-		Assert.Equal(2, PlayerPrefs.GetInt("SelectMission"));
-		Assert.Equal(1, PlayerPrefs.GetInt("Mission2"));
+		Assert.Equal("GamePlay", Application.loadedLevelName);
+		Assert.Equal(4, PlayerPrefs.GetInt("SelectMission"));
+		Assert.Equal(1, PlayerPrefs.GetInt("Mission4"));
 		Assert.Equal(1, Time.timeScale);
 		Host.Frame();
-		Assert.Equal(-41, GameObject.FindGameObjectWithTag("Player").transform.position.z, 1);
+		Assert.Equal(-43, GameObject.FindGameObjectWithTag("Player").transform.position.z, 1);
 		Assert.Equal(1, Count("Enemy"));
 	}
 

@@ -105,6 +105,7 @@ namespace UnityEngine {
 			Broadcast("Update");
 			RunRoutines();
 			GUI.matrix = Matrix4x4.identity;
+			GUI.clickTaken = false;
 			Broadcast("OnGUI");
 			foreach (Camera cam in Live<Camera>())
 				foreach (Component b in cam.gameObject.components.ToArray())

@@ -58,16 +58,19 @@ namespace UnityEngine {
 			public GUIStyle style;
 		}
 		public static Matrix4x4 matrix = Matrix4x4.identity;
+		// Set once a button has taken this frame's click: later buttons answer false.
+		internal static bool clickTaken;
 
 		static void Record(string kind, Rect position, string text, Texture image, GUIStyle style) {
 			Host.Drawn.Add(new Item { kind = kind, position = position, text = text, image = image, style = style });
 		}
 		public static bool Button(Rect position, string text, GUIStyle style) {
 			Record("Button", position, text, null, style);
-			if (!Input.GetMouseButtonDown(0)) return false;
+			if (clickTaken || !Input.GetMouseButtonDown(0)) return false;
 			Vector3 min = matrix.MultiplyPoint(new Vector3(position.x, position.y, 0));
 			Vector3 max = matrix.MultiplyPoint(new Vector3(position.x + position.width, position.y + position.height, 0));
-			return new Rect(min.x, min.y, max.x - min.x, max.y - min.y).Contains(new Vector3(Input.mousePosition.x, Screen.height - Input.mousePosition.y, 0));
+			clickTaken = new Rect(min.x, min.y, max.x - min.x, max.y - min.y).Contains(new Vector3(Input.mousePosition.x, Screen.height - Input.mousePosition.y, 0));
+			return clickTaken;
 		}
 		public static void Label(Rect position, string text, GUIStyle style) { Record("Label", position, text, null, style); }
 		public static void DrawTexture(Rect position, Texture image) { Record("Texture", position, null, image, null); }
