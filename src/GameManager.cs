@@ -131,6 +131,7 @@ public class GameManager : MonoBehaviour {
 				// Each frame on the hold button starts another 2 s wait, so the hold lasts until
 				// about 2 s after the last such frame.
 				if(btnHold_GUITexture.HitTest (touch.position) && !game_Over && !level_Complete && !game_pause ){
+				StopCoroutine("waitHelCopter");
 				StartCoroutine("waitHelCopter");
 							}
 				}

@@ -68,11 +68,13 @@ public class MissionTests {
 	}
 
 	[Fact]
-	public void HoldButtonHoldsTheHelicopterForTwoSecondsAfterATap() {
+	public void HoldButtonHoldsTheHelicopterUntilTwoSecondsAfterTheRelease() {
 		GameManager gm = GamePlay();
 		Touch(gm.btnHold_GUITexture, TouchPhase.Began);
 		Assert.Same(gm.btnHold_Textures[1], gm.btnHold_GUITexture.texture);
 		Vector3 at = gm.transform.position;
+		for (int i = 0; i < 60; i++) Touch(gm.btnHold_GUITexture, TouchPhase.Stationary);
+		Touch(gm.btnHold_GUITexture, TouchPhase.Ended);
 		Host.Run(1.9f);
 		Assert.True(GameManager.holdHeliCoper);
 		Assert.Equal(at, gm.transform.position);
