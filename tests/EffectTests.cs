@@ -122,7 +122,8 @@ public class EffectTests {
 
 	[Fact]
 	public void AmbientFishCloudsAndBotMove() {
-		FishMovements fish = Obj("Fish", V(20, -3, -20)).Add<FishMovements>(f => f.maxDist = 5);
+		Vector3 start = V(20, -3, -20);
+		FishMovements fish = Obj("Fish", start).Add<FishMovements>(f => f.maxDist = 5);
 		fish.gameObject.Add<SphereCollider>();
 		GameObject god = Obj("God", V(1, 2, 3));
 		Transform cloud = Obj("Cloud", V(0, 50, 0)).Add<SurroundClouds>().transform;
@@ -136,7 +137,7 @@ public class EffectTests {
 		god.transform.position = V(7, 0, 8);
 		for (int i = 0; i < 600; i++) {
 			Host.Frame();
-			Assert.True(Vector3.Distance(fish.transform.position, V(20, -3, -20)) <= 5.01f && fish.transform.position.y == -3);
+			Assert.True(Vector3.Distance(fish.transform.position, start) <= 5.01f && fish.transform.position.y == -3);
 		}
 		Assert.Equal(V(7, 50, 8), cloud.position);
 		Assert.Equal(2, body.drag);
@@ -146,7 +147,7 @@ public class EffectTests {
 		rock.Add<Rigidbody>(r => { r.useGravity = false; r.velocity = V(-20, 0, 0); });
 		Host.Run(0.2f);
 		Assert.Contains("Collision", Log);
-		Assert.True(Vector3.Distance(fish.rndShift, V(20, -3, -20)) <= 5.01f && fish.rndShift.x < 16 && fish.rndShift.y == -3);
+		Assert.True(Vector3.Distance(fish.rndShift, start) <= 5.01f && fish.rndShift.x < 16 && fish.rndShift.y == -3);
 	}
 
 	[Fact]
