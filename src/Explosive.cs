@@ -63,9 +63,6 @@ public AudioClip missileLaunch;
 				col.rigidbody.AddExplosionForce(force,transform.position,blastRadius,1.0f,ForceMode.Impulse);
 				
 				
-				// Destroy takes effect at the end of the frame, so the loop finishes and Effect is
-				// still spawned.
-				Destroy(this.gameObject);						//destroy Object
 				// Hitting the player also sets GameManager.powerEnded and
 				// RocketMan_Looking.isLooking.
 				GameManager.powerEnded = true;
@@ -76,5 +73,6 @@ public AudioClip missileLaunch;
 		
 		if(Effect)														//When there is an effect, make it
 		Instantiate(Effect,transform.position,Quaternion.identity);		//Create Effect
+		Destroy(this.gameObject);						//destroy Object, whatever it hit
 	}
 }

@@ -9,7 +9,7 @@ public class LoadMainMenu : MonoBehaviour {
 	public GUIStyle skipButton;
 	// Use this for initialization
 	void Start () {
-	
+		isClicked = false;
 	}
 	
 	// Update is called once per frame
@@ -21,8 +21,8 @@ public class LoadMainMenu : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// After the first call it waits 20 s before loading the main menu. isClicked is static, so it
-	/// keeps its value across scene loads.
+	/// After the first call it waits 20 s before loading the main menu. isClicked is static, so
+	/// Start clears it for each load of the scene.
 	/// </summary>
 	IEnumerator  LoadMenu () {	
 		if(!isClicked){

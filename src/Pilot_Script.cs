@@ -15,11 +15,11 @@ public class Pilot_Script : MonoBehaviour {
     }
   }
      IEnumerator wait() {
-           // The first run waits 3 s before its single turning step. Later runs skip the wait and
-           // turn right away.
+           // Until the first 3 s wait ends, each run waits 3 s before its single turning step.
+           // Later runs turn right away.
            if(!isCalled){
-                isCalled = true;
                 yield return new WaitForSeconds(3f);
+                isCalled = true;
            }
 
         if(isCalled){

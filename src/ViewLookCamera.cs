@@ -12,9 +12,10 @@ public class ViewLookCamera : MonoBehaviour {
 	bool waitStart;
 	float waitTime=3;
 	/// <summary>
-	/// The conversation flags are cleared here, but number is not.
+	/// The step and the conversation flags are cleared here, as they are static.
 	/// </summary>
 	void Start () {
+		number = 0;
 		endFirstConverstion = false;
 		endSecondConverstion = false;
 		endThirdConverstion = false;		

@@ -46,6 +46,11 @@ public class IntroTests {
 		Assert.True(ViewLookCamera.endThirdConverstion && second.activeSelf);
 		Assert.False(cam.activeSelf);
 		Assert.Equal(1, Count("Rocket"));
+		Fresh();
+		cam = Obj("Camera", V(9, 9, 9), "MainCamera");
+		cam.Add<ViewLookCamera>(v => v.targets = targets);
+		Host.Frame();
+		Assert.Equal(V(0, 0, 0), cam.transform.position);
 	}
 
 	GameObject Talkers() {
@@ -150,6 +155,10 @@ public class IntroTests {
 		Host.Run(19.9f);
 		Assert.Equal("", Application.loadedLevelName);
 		Host.Run(0.2f);
+		Assert.Equal("mainmenu", Application.loadedLevelName);
+		Fresh();
+		Obj("Menu").Add<LoadMainMenu>();
+		Host.Run(20.1f);
 		Assert.Equal("mainmenu", Application.loadedLevelName);
 	}
 }

@@ -116,5 +116,6 @@ public class RocketTests {
 		Host.Run(2);
 		Assert.Equal(2, Count("Blast"));
 		Assert.Equal(60, health.HP);
+		Assert.False(shell);
 	}
 }
