@@ -48,7 +48,7 @@ public class IntroTests {
 		Assert.Equal(1, Count("Rocket"));
 		Fresh();
 		cam = Obj("Camera", V(9, 9, 9), "MainCamera");
-		cam.Add<ViewLookCamera>(v => v.targets = targets);
+		cam.Add<ViewLookCamera>(v => v.targets = Objs(7, true));
 		Host.Frame();
 		Assert.Equal(V(0, 0, 0), cam.transform.position);
 	}
