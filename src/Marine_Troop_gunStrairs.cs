@@ -60,17 +60,17 @@ public class Marine_Troop_gunStrairs : MonoBehaviour {
 		// same frame.
 		if ( number == 1) {
 			
-			float Distance = (target1.position - transform.position).magnitude;
-			if (Distance > 1){
+			float distance = (target1.position - transform.position).magnitude;
+			if (distance > 1){
 				
-				Vector3 velocitY = target1.position - transform.position;
-				transform.rotation=Quaternion.Slerp(transform.rotation,Quaternion.LookRotation(velocitY),rotationSpeed*Time.deltaTime);
+				Vector3 velocity = target1.position - transform.position;
+				transform.rotation=Quaternion.Slerp(transform.rotation,Quaternion.LookRotation(velocity),rotationSpeed*Time.deltaTime);
 				transform.position += transform.forward * moveSpeed  * Time.deltaTime;
 
 	
 				
 			}
-			if (Distance <1){
+			if (distance <1){
 				
 						number =2;
 			}
@@ -80,16 +80,16 @@ public class Marine_Troop_gunStrairs : MonoBehaviour {
 		}
 		else if ( number == 2) {
 			
-			float distanc = (target2.position - transform.position).magnitude;
-			if (distanc > 1){
+			float distance = (target2.position - transform.position).magnitude;
+			if (distance > 1){
 				
-				Vector3 velociT = target2.position - transform.position;
-				transform.rotation=Quaternion.Slerp(transform.rotation,Quaternion.LookRotation(velociT),rotationSpeed*Time.deltaTime);
+				Vector3 velocity = target2.position - transform.position;
+				transform.rotation=Quaternion.Slerp(transform.rotation,Quaternion.LookRotation(velocity),rotationSpeed*Time.deltaTime);
 				transform.position += transform.forward * moveSpeed  * Time.deltaTime;
 
 
 			}
-			if (distanc <1){
+			if (distance <1){
 				
 				
 			number = 3;
@@ -101,16 +101,16 @@ public class Marine_Troop_gunStrairs : MonoBehaviour {
 		}
 		else if ( number == 3) {
 			
-			float distancee = (target3.position - transform.position).magnitude;
-			if (distancee> 1){
+			float distance = (target3.position - transform.position).magnitude;
+			if (distance> 1){
 				
-				Vector3 velociTy = target3.position - transform.position;
-				transform.rotation=Quaternion.Slerp(transform.rotation,Quaternion.LookRotation(velociTy),rotationSpeed*Time.deltaTime);
+				Vector3 velocity = target3.position - transform.position;
+				transform.rotation=Quaternion.Slerp(transform.rotation,Quaternion.LookRotation(velocity),rotationSpeed*Time.deltaTime);
 				transform.position += transform.forward * moveSpeed  * Time.deltaTime;
 
 
 			}
-			if (distancee <1){
+			if (distance <1){
 				
 				
 						number =4;
@@ -119,16 +119,16 @@ public class Marine_Troop_gunStrairs : MonoBehaviour {
 		}
 		else if ( number == 4) {
 			
-			float distance2 = (target4.position - transform.position).magnitude;
-			if (distance2 > 1){
+			float distance = (target4.position - transform.position).magnitude;
+			if (distance > 1){
 				
-				Vector3 velocit2 = target4.position - transform.position;
-				transform.rotation=Quaternion.Slerp(transform.rotation,Quaternion.LookRotation(velocit2),rotationSpeed*Time.deltaTime);
+				Vector3 velocity = target4.position - transform.position;
+				transform.rotation=Quaternion.Slerp(transform.rotation,Quaternion.LookRotation(velocity),rotationSpeed*Time.deltaTime);
 				transform.position += transform.forward * moveSpeed  * Time.deltaTime;
 
 
 			}
-			if (distance2 <1){
+			if (distance <1){
 				
 						number =5;
 			}
@@ -138,16 +138,16 @@ public class Marine_Troop_gunStrairs : MonoBehaviour {
 		}
 		else if ( number == 5) {
 			
-			float distance3 = (target5.position - transform.position).magnitude;
-			if (distance3> 1){
+			float distance = (target5.position - transform.position).magnitude;
+			if (distance> 1){
 				
-				Vector3 velocity3 = target5.position - transform.position;
-				transform.rotation=Quaternion.Slerp(transform.rotation,Quaternion.LookRotation(velocity3),rotationSpeed*Time.deltaTime);
+				Vector3 velocity = target5.position - transform.position;
+				transform.rotation=Quaternion.Slerp(transform.rotation,Quaternion.LookRotation(velocity),rotationSpeed*Time.deltaTime);
 				transform.position += transform.forward * moveSpeed  * Time.deltaTime;
 
 
 			}
-			if (distance3 <1){
+			if (distance <1){
 				
 				
 				number =6;
@@ -156,16 +156,16 @@ public class Marine_Troop_gunStrairs : MonoBehaviour {
 		}
 		else if ( number == 6) {
 			
-			float distance4 = (target6.position - transform.position).magnitude;
-			if (distance4 > 1){
+			float distance = (target6.position - transform.position).magnitude;
+			if (distance > 1){
 				
-				Vector3 velocity4 = target6.position - transform.position;
-				transform.rotation=Quaternion.Slerp(transform.rotation,Quaternion.LookRotation(velocity4),rotationSpeed*Time.deltaTime);
+				Vector3 velocity = target6.position - transform.position;
+				transform.rotation=Quaternion.Slerp(transform.rotation,Quaternion.LookRotation(velocity),rotationSpeed*Time.deltaTime);
 				transform.position += transform.forward * moveSpeed  * Time.deltaTime;
 
 
 			}
-			if (distance4 <1){
+			if (distance <1){
 				
 				
 		number =7;
@@ -175,16 +175,16 @@ public class Marine_Troop_gunStrairs : MonoBehaviour {
 		}
 		else if ( number == 7) {
 			
-			float disTance = (target7.position - transform.position).magnitude;
-			if (disTance > 1){
+			float distance = (target7.position - transform.position).magnitude;
+			if (distance > 1){
 				
-				Vector3 veloCity = target7.position - transform.position;
-				transform.rotation=Quaternion.Slerp(transform.rotation,Quaternion.LookRotation(veloCity),rotationSpeed*Time.deltaTime);
+				Vector3 velocity = target7.position - transform.position;
+				transform.rotation=Quaternion.Slerp(transform.rotation,Quaternion.LookRotation(velocity),rotationSpeed*Time.deltaTime);
 				transform.position += transform.forward * moveSpeed  * Time.deltaTime;
 
 
 			}
-			if (disTance <1){
+			if (distance <1){
 				
 				
 			number = 8;
@@ -194,16 +194,16 @@ public class Marine_Troop_gunStrairs : MonoBehaviour {
 		}
 		else if ( number == 8) {
 			
-			float disTancE = (target8.position - transform.position).magnitude;
-			if (disTancE > 1){
+			float distance = (target8.position - transform.position).magnitude;
+			if (distance > 1){
 				
-				Vector3 veloCitY = target8.position - transform.position;
-				transform.rotation=Quaternion.Slerp(transform.rotation,Quaternion.LookRotation(veloCitY),rotationSpeed*Time.deltaTime);
+				Vector3 velocity = target8.position - transform.position;
+				transform.rotation=Quaternion.Slerp(transform.rotation,Quaternion.LookRotation(velocity),rotationSpeed*Time.deltaTime);
 				transform.position += transform.forward * moveSpeed  * Time.deltaTime;
 
 
 			}
-			if (disTancE <1){
+			if (distance <1){
 				
 				
 			number = 9;
@@ -212,16 +212,16 @@ public class Marine_Troop_gunStrairs : MonoBehaviour {
 
 		}else if ( number == 9) {
 			
-			float disTancEe = (target9.position - transform.position).magnitude;
-			if (disTancEe > 1){
+			float distance = (target9.position - transform.position).magnitude;
+			if (distance > 1){
 				
-				Vector3 veloCitYy = target9.position - transform.position;
-				transform.rotation=Quaternion.Slerp(transform.rotation,Quaternion.LookRotation(veloCitYy),rotationSpeed*Time.deltaTime);
+				Vector3 velocity = target9.position - transform.position;
+				transform.rotation=Quaternion.Slerp(transform.rotation,Quaternion.LookRotation(velocity),rotationSpeed*Time.deltaTime);
 				transform.position += transform.forward * moveSpeed  * Time.deltaTime;
 
 
 			}
-			if (disTancEe <1){
+			if (distance <1){
 				
 				
 			number = 10;
@@ -230,14 +230,14 @@ public class Marine_Troop_gunStrairs : MonoBehaviour {
 
 		}else if ( number == 10) {
 			
-			float disTancEee = (target10.position - transform.position).magnitude;
-			if (disTancEee > 1){
+			float distance = (target10.position - transform.position).magnitude;
+			if (distance > 1){
 				
-				Vector3 veloCiTyy = target10.position - transform.position;
-				transform.rotation=Quaternion.Slerp(transform.rotation,Quaternion.LookRotation(veloCiTyy),rotationSpeed*Time.deltaTime);
+				Vector3 velocity = target10.position - transform.position;
+				transform.rotation=Quaternion.Slerp(transform.rotation,Quaternion.LookRotation(velocity),rotationSpeed*Time.deltaTime);
 				transform.position += transform.forward * moveSpeed  * Time.deltaTime;
 	}
-			if (disTancEee <1){
+			if (distance <1){
 				
 				
 			number = 11;
@@ -249,11 +249,11 @@ public class Marine_Troop_gunStrairs : MonoBehaviour {
 			
 			// On the last stage the troop never leaves; arriving keeps number at 11 so every later
 			// frame re-enters this branch.
-			float Distance = (target11.position - transform.position).magnitude;
-			if (Distance > 1){
+			float distance = (target11.position - transform.position).magnitude;
+			if (distance > 1){
 				
-				Vector3 velociT = target11.position - transform.position;
-				transform.rotation=Quaternion.Slerp(transform.rotation,Quaternion.LookRotation(velociT),rotationSpeed*Time.deltaTime);
+				Vector3 velocity = target11.position - transform.position;
+				transform.rotation=Quaternion.Slerp(transform.rotation,Quaternion.LookRotation(velocity),rotationSpeed*Time.deltaTime);
 				transform.position += transform.forward * moveSpeed  * Time.deltaTime;
 
 	
@@ -261,9 +261,9 @@ public class Marine_Troop_gunStrairs : MonoBehaviour {
 			}
 			// Firing only happens inside the arrival radius; if the troop is nudged past 1 unit
 			// away it walks back before firing again.
-			if (Distance <1){
-				Vector3 Velocity2 = playerTarget.position - transform.position;
-				transform.rotation=Quaternion.Slerp(transform.rotation,Quaternion.LookRotation(Velocity2),rotationSpeed*Time.deltaTime);
+			if (distance <1){
+				Vector3 velocity = playerTarget.position - transform.position;
+				transform.rotation=Quaternion.Slerp(transform.rotation,Quaternion.LookRotation(velocity),rotationSpeed*Time.deltaTime);
 
 				
 

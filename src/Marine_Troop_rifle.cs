@@ -56,8 +56,8 @@ void Start () {
 			
 		}
 			 else if (number == 2){
-				float distancE = (target2.position - transform.position).magnitude;
-				if (distancE > 1){
+				float distance = (target2.position - transform.position).magnitude;
+				if (distance > 1){
 					gameObject.animation.Stop("Run");
 					gameObject.animation.Play("Climbing_ladder_up");
 					// The climb moves straight toward target2 at 2.5 units per second regardless
@@ -67,7 +67,7 @@ void Start () {
 
 					
 				}
-				if (distancE <1){
+				if (distance <1){
 					
 					gameObject.animation.Stop("Climbing_ladder_up");
 					
@@ -77,15 +77,15 @@ void Start () {
 				else if (number==3) 
 				{
 					
-					float distanc = (target3.position - transform.position).magnitude;
-					if (distanc > 1){
+					float distance = (target3.position - transform.position).magnitude;
+					if (distance > 1){
 						gameObject.animation.Play("Run");
-						Vector3 velociT = target3.position - transform.position;
+						Vector3 velocity = target3.position - transform.position;
 						transform.LookAt(target3);
-						transform.rotation=Quaternion.Slerp(transform.rotation,Quaternion.LookRotation(velociT),rotationSpeed*Time.deltaTime);
+						transform.rotation=Quaternion.Slerp(transform.rotation,Quaternion.LookRotation(velocity),rotationSpeed*Time.deltaTime);
 						transform.position += transform.forward * moveSpeed  * Time.deltaTime;
 	}
-					if (distanc <1){
+					if (distance <1){
 						
 						
 				number =4;
@@ -94,9 +94,9 @@ void Start () {
 					}
 				}
 					else if (number == 4){
-						Vector3 velocity2 = target.transform.position - transform.position;
+						Vector3 velocity = target.transform.position - transform.position;
 						// Turns twice as fast while shooting as while running.
-						transform.rotation=Quaternion.Slerp(transform.rotation,Quaternion.LookRotation(velocity2),rotationSpeed*2*Time.deltaTime);
+						transform.rotation=Quaternion.Slerp(transform.rotation,Quaternion.LookRotation(velocity),rotationSpeed*2*Time.deltaTime);
 
 
 					EnemiesBehaviour();

@@ -50,15 +50,15 @@ public class Menu_Marine_Run : MonoBehaviour {
 				
 			}
 			else if (number == 2){
-				float distancE = (target2.position - transform.position).magnitude;
-				if (distancE > 1){
+				float distance = (target2.position - transform.position).magnitude;
+				if (distance > 1){
 					// Moves straight toward target2 at 2.5 units per second regardless of
 					// moveSpeed, with no animation change.
 					float step = 2.5f * Time.deltaTime;
 					transform.position = Vector3.MoveTowards(transform.position, target2.position, step);
 					
 				}
-				if (distancE <1){
+				if (distance <1){
 					
 					number = 3;
 				}
@@ -66,15 +66,15 @@ public class Menu_Marine_Run : MonoBehaviour {
 				else if (number==3) 
 				{
 					
-					float distanc = (target3.position - transform.position).magnitude;
-					if (distanc > 1){
+					float distance = (target3.position - transform.position).magnitude;
+					if (distance > 1){
 						gameObject.animation.Play("Run");
-						Vector3 velociT = target3.position - transform.position;
+						Vector3 velocity = target3.position - transform.position;
 						transform.LookAt(target3);
-						transform.rotation=Quaternion.Slerp(transform.rotation,Quaternion.LookRotation(velociT),rotationSpeed*Time.deltaTime);
+						transform.rotation=Quaternion.Slerp(transform.rotation,Quaternion.LookRotation(velocity),rotationSpeed*Time.deltaTime);
 						transform.position += transform.forward * moveSpeed  * Time.deltaTime;
 					}
-					if (distanc <1){
+					if (distance <1){
 						
 						
 						number =4;
@@ -83,9 +83,9 @@ public class Menu_Marine_Run : MonoBehaviour {
 					}
 				}
 				else if (number == 4){
-					Vector3 velocity2 = target.transform.position - transform.position;
+					Vector3 velocity = target.transform.position - transform.position;
 					// Turns twice as fast once in position as while running.
-					transform.rotation=Quaternion.Slerp(transform.rotation,Quaternion.LookRotation(velocity2),rotationSpeed*2*Time.deltaTime);
+					transform.rotation=Quaternion.Slerp(transform.rotation,Quaternion.LookRotation(velocity),rotationSpeed*2*Time.deltaTime);
 			
 					
 						gameObject.animation.Play("Fire_standing");
