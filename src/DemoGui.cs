@@ -10,7 +10,7 @@ public class DemoGui : MonoBehaviour {
 	void Start () {
 		// Integer steps of 320 px, e.g. 1280 wide gives 4 and a weapon font of 32. Below 320 px
 		// the size is 0.
-		int size = (int)Screen.width/320;
+		int size = Screen.width/320;
 		controller = GameObject.FindGameObjectWithTag("Player").GetComponent<WeaponController>();
 		animText.text = Strings.animNote;
 		weapon.fontSize = 8 * size;

@@ -12,7 +12,7 @@ public class MenuGui : MonoBehaviour {
 		
 		// The layout is authored for 1280 px width. At 640 wide sWidth is 0.5, so the 166 px
 		// buttons become 83.
-		sWidth = (float)Screen.width/1280.0f;
+		sWidth = Screen.width/1280.0f;
 		ResizingTextures();
 		demoFocus.enabled = false;
 		downloadFocus.enabled = false;

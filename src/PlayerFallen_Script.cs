@@ -18,7 +18,7 @@ public class PlayerFallen_Script : MonoBehaviour {
          // helicopter.
          if(GameManager.game_Over && isDestroy == false){
               isDestroy = true;
-              Rigidbody make_Rigidbody = gameObject.AddComponent<Rigidbody>();
+              gameObject.AddComponent<Rigidbody>();
               this.rigidbody.mass = 5f;
               this.rigidbody.useGravity = true;
               // wait runs after game over, and again on the first ground or water hit, since isCol
